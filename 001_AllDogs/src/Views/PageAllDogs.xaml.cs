@@ -1,0 +1,42 @@
+using AllDogs.Interfaces;
+using AllDogs.ViewModel;
+using System;
+using System.Net.Http;
+using Xamarin.Forms;
+
+namespace AllDogs.Views
+{
+    public partial class PageAllDogs : ContentPage
+    {
+        PageAllDogsViewModel vm;
+        public PageAllDogs()
+        {
+            InitializeComponent();
+            // The ad is prepared when the page is built so it is ready to show when the page is
+            // left.
+            DependencyService.Get<IShowAd>().IniAd();
+
+
+
+        }
+        protected override async void OnAppearing()
+        {
+            base.OnAppearing();
+            vm = this.BindingContext as PageAllDogsViewModel;
+            // Each appearance refetches the list, and the fetch clears AllDogs first, so it never
+            // duplicates.
+            await vm.ListaRacasAsync();
+            MyBusy.IsRunning = false;
+
+        }
+
+        protected override void OnDisappearing()
+        {
+            vm = null;
+            // The ad is shown on every exit from the page.
+            DependencyService.Get<IShowAd>().ShowAd();
+            base.OnDisappearing();
+
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using Android.App;
+using Android.Widget;
+using AllDogs.Interfaces;
+
+namespace AllDogs.Android
+{
+    class AndroidToast : IToast
+    {
+        public void LongAlert(string message)
+        {
+            // Uses the application context, so it does not depend on the current activity.
+            Toast.MakeText(Application.Context, message, ToastLength.Long).Show();
+        }
+    }
+}
