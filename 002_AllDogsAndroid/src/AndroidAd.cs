@@ -3,6 +3,8 @@ using System;
 using Flurry.Ads;
 using Android.App;
 
+[assembly: Xamarin.Forms.Dependency(typeof(AllDogs.Android.AndroidAd))]
+
 namespace AllDogs.Android
 {
     /// <summary>

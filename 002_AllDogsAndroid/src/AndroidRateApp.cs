@@ -6,6 +6,8 @@ using System;
 using System.Threading.Tasks;
 using Uri = Android.Net.Uri;
 
+[assembly: Xamarin.Forms.Dependency(typeof(AllDogs.Android.AndroidRateApp))]
+
 namespace AllDogs.Android
 {
     internal class AndroidRateApp : IRateApp

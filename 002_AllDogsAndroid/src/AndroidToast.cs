@@ -2,6 +2,8 @@ using Android.App;
 using Android.Widget;
 using AllDogs.Interfaces;
 
+[assembly: Xamarin.Forms.Dependency(typeof(AllDogs.Android.AndroidToast))]
+
 namespace AllDogs.Android
 {
     class AndroidToast : IToast

@@ -23,6 +23,7 @@ namespace AllDogs.Android
 
             // Tab and toolbar layouts must be set before base.OnCreate inflates them.
             base.OnCreate(bundle);
+            CrossCurrentActivity.Current.Init(this, bundle);
 
             // Analytics start before the shared app loads, so its first events are recorded.
             Flurry.Analytics.FlurryAgent.Init(this, "YOUR_FLURRY_API_KEY");

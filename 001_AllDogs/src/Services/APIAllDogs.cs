@@ -18,8 +18,8 @@ namespace AllDogs.Services
             HttpClient cliente = new HttpClient();
             // Example: Raca "hound", SubRaca "afghan" gives breed/hound/afghan/images; an empty
             // SubRaca gives breed/hound/images.
-            Uri DogsAPI = mvm.SubRaca == "" ? new Uri("https://dog.ceo/api/breed/" + mvm.Raca + "/images")
-                                         : new Uri("https://dog.ceo/api/breed/" + mvm.Raca + "/" + mvm.SubRaca + "/images");
+            Uri DogsAPI = mvm.SubRaca == "" ? new Uri(APIRacas.Endereco + "breed/" + mvm.Raca + "/images")
+                                         : new Uri(APIRacas.Endereco + "breed/" + mvm.Raca + "/" + mvm.SubRaca + "/images");
 
             HttpResponseMessage response = await cliente.GetAsync(DogsAPI);
 

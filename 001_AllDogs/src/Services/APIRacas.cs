@@ -18,6 +18,11 @@ namespace AllDogs.Services
     /// </summary>
     class APIRacas
     {
+        /// <summary>
+        /// Base address of the dog API: the setting DOG_API, else dog.ceo.
+        /// </summary>
+        public static string Endereco => Environment.GetEnvironmentVariable("DOG_API") ?? "https://dog.ceo/api/";
+
         public async Task BuscaRacasAsync(ObservableCollection<GrupoRacas> Racas)
         {
             // Clearing first keeps a reload from duplicating entries.
@@ -26,7 +31,7 @@ namespace AllDogs.Services
 
 
             HttpClient cliente = new HttpClient();
-            Uri DogsAPI = new Uri("https://dog.ceo/api/breeds/list/all");
+            Uri DogsAPI = new Uri(Endereco + "breeds/list/all");
 
             try
             {
@@ -99,7 +104,7 @@ namespace AllDogs.Services
         {
             string f = "";
             HttpClient cliente = new HttpClient();
-            Uri DogsAPI = new Uri("https://dog.ceo/api/breed/" + raca + "/images/random");
+            Uri DogsAPI = new Uri(Endereco + "breed/" + raca + "/images/random");
 
             HttpResponseMessage response = await cliente.GetAsync(DogsAPI);
             if (response.IsSuccessStatusCode)

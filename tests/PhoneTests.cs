@@ -1,0 +1,69 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.Hosting;
+using Xunit;
+
+/// <summary>
+/// The dog API stand-in on loopback, started once for the tests.
+/// </summary>
+public sealed class DogApiOnLoopback : IDisposable
+{
+    readonly WebApplication api = DogApi.Create(new[] { "--urls", "http://127.0.0.1:0" });
+
+    public DogApiOnLoopback() => api.Start();
+
+    public string Address => api.Urls.First();
+
+    public void Dispose() => api.StopAsync().Wait();
+}
+
+/// <summary>
+/// Each test runs the phone start in a process of its own (Forms keeps static state), launching
+/// MainActivity and typing the touches, and reads the screens it prints.
+/// </summary>
+public class PhoneTests : IClassFixture<DogApiOnLoopback>
+{
+    readonly string api;
+
+    public PhoneTests(DogApiOnLoopback dogApi) => api = dogApi.Address;
+
+    string[] Screens(string touches, bool offline = false)
+    {
+        var start = new ProcessStartInfo(offline ? "unshare" : "dotnet", (offline ? "-n dotnet " : "") + "Phone.dll")
+        {
+            WorkingDirectory = AppContext.BaseDirectory,
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+        };
+        start.Environment["DOG_API"] = api + "/api/";
+        using var phone = Process.Start(start);
+        phone.StandardInput.Write(touches);
+        phone.StandardInput.Close();
+        string output = phone.StandardOutput.ReadToEnd();
+        Assert.True(phone.WaitForExit(60000));
+        Assert.Equal(0, phone.ExitCode);
+        return output.Split("== ");
+    }
+
+    string Rows(params string[] rows) => string.Concat(rows.Select((row, i) => $"{i + 1}. {row}\n"));
+
+    [Fact]
+    public void StartListsEveryBreedSortedEachWithAPhoto()
+    {
+        var launch = Screens("")[1];
+        Assert.Matches("^\n\\[Rate\\]\n" + Rows(
+            $"akita {api}/breeds/akita/akita1\\.jpg",
+            $"australian {api}/breeds/australian-shepherd/shepherd\\d\\.jpg",
+            $"hound {api}/breeds/hound-(afghan|basset|walker)/\\w+\\d\\.jpg",
+            $"pug {api}/breeds/pug/pug\\d\\.jpg") + "$", launch);
+    }
+
+    [Fact]
+    public void StartOfflineWarnsWithAToast()
+    {
+        Assert.Contains("Toast: No Internet Connection !!!\n", Screens("", offline: true)[0]);
+    }
+}
