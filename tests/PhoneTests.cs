@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.Hosting;
 using Xunit;
@@ -65,5 +66,40 @@ public class PhoneTests : IClassFixture<DogApiOnLoopback>
     public void StartOfflineWarnsWithAToast()
     {
         Assert.Contains("Toast: No Internet Connection !!!\n", Screens("", offline: true)[0]);
+    }
+
+    [Fact]
+    public void ChoosingASubBreedOpensItsImagesAndBackReturnsToTheList()
+    {
+        var screens = Screens("tap 3\nafghan\nback\n");
+        Assert.EndsWith("Select breed:\n  afghan\n  basset\n  walker\n  Cancel\nAd: AllDogsAd\n", screens[2]);
+        Assert.Equal("hound/afghan(2)\n" + Rows($" {api}/breeds/hound-afghan/afghan1.jpg", $" {api}/breeds/hound-afghan/afghan2.jpg") + "Ad: AllDogsAd\n", screens[3]);
+        Assert.StartsWith("\n[Rate]\n1. akita", screens[4]);
+    }
+
+    [Fact]
+    public void CancellingTheSheetStaysOnTheList()
+    {
+        var screens = Screens("tap 3\nCancel\n");
+        Assert.StartsWith("\n[Rate]\n1. akita", screens[3]);
+        Assert.DoesNotContain("Ad:", screens[2]);
+    }
+
+    [Fact]
+    public void ABreedWithOneSubBreedOpensAllItsImagesWithoutASheet()
+    {
+        var screens = Screens("tap 2\n");
+        Assert.Equal("australian/(2)\n" + Rows($" {api}/breeds/australian-shepherd/shepherd1.jpg", $" {api}/breeds/australian-shepherd/shepherd2.jpg"), screens[2]);
+        Assert.DoesNotContain("Select breed:", screens[1]);
+    }
+
+    [Fact]
+    public void AnAdShowsWhenLoadedAndOnTheFirstAndEverySixthLeaving()
+    {
+        var screens = Screens(string.Concat(Enumerable.Repeat("tap 1\nback\n", 7)));
+        // What a touch prints comes before the screen it leads to: each opening shows the ad at
+        // once, leaving shows it the first time and the seventh.
+        int[] ads = screens.Skip(1).Select(s => Regex.Matches(s, "Ad: AllDogsAd\n").Count).ToArray();
+        Assert.Equal(new[] { 1, 1, 1, 0, 1, 0, 1, 0, 1, 0, 1, 0, 1, 1, 0 }, ads);
     }
 }

@@ -23,6 +23,7 @@ namespace AllDogs.Android
                 MyAd.Close += MyAd_Close;
                 MyAd.AppExit += MyAd_AppExit;
                 MyAd.Fetched += MyAd_Fetched;
+                MyAd.FetchAd();
             }
             catch (Exception ex)
             {
