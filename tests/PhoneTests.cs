@@ -102,4 +102,18 @@ public class PhoneTests : IClassFixture<DogApiOnLoopback>
         int[] ads = screens.Skip(1).Select(s => Regex.Matches(s, "Ad: AllDogsAd\n").Count).ToArray();
         Assert.Equal(new[] { 1, 1, 1, 0, 1, 0, 1, 0, 1, 0, 1, 0, 1, 1, 0 }, ads);
     }
+
+    [Fact]
+    public void RatingFallsBackToThePlayWebPage()
+    {
+        Assert.EndsWith("Browser: http://play.google.com/store/apps/details?id=com.companyname.alldogs\n", Screens("Rate\n")[1]);
+    }
+
+    [Fact]
+    public void SleepClearsTheListAndResumeReloadsIt()
+    {
+        var screens = Screens("pause\nresume\n");
+        Assert.Equal("\n[Rate]\n", screens[2]);
+        Assert.StartsWith("\n[Rate]\n1. akita", screens[3]);
+    }
 }
