@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Microsoft.AspNetCore.Builder;
@@ -55,11 +54,12 @@ public class PhoneTests : IClassFixture<DogApiOnLoopback>
     public void StartListsEveryBreedSortedEachWithAPhoto()
     {
         var launch = Screens("")[1];
+        string at = Regex.Escape(api);
         Assert.Matches("^\n\\[Rate\\]\n" + Rows(
-            $"akita {api}/breeds/akita/akita1\\.jpg",
-            $"australian {api}/breeds/australian-shepherd/shepherd\\d\\.jpg",
-            $"hound {api}/breeds/hound-(afghan|basset|walker)/\\w+\\d\\.jpg",
-            $"pug {api}/breeds/pug/pug\\d\\.jpg") + "$", launch);
+            $"akita {at}/breeds/akita/akita1\\.jpg",
+            $"australian {at}/breeds/australian-shepherd/shepherd\\d\\.jpg",
+            $"hound {at}/breeds/hound-(afghan|basset|walker)/\\w+\\d\\.jpg",
+            $"pug {at}/breeds/pug/pug\\d\\.jpg") + "$", launch);
     }
 
     [Fact]
