@@ -25,8 +25,8 @@ public static class DogApi
 
         app.MapGet("/api/breeds/list/all", () => Results.Json(new
         {
-            status = "success",
-            message = images.Keys.GroupBy(Breed).ToDictionary(g => g.Key, g => g.Select(k => k.Split('-')).Where(k => k.Length > 1).Select(k => k[1]))
+            message = images.Keys.GroupBy(Breed).ToDictionary(g => g.Key, g => g.Select(k => k.Split('-')).Where(k => k.Length > 1).Select(k => k[1])),
+            status = "success"
         }));
         app.MapGet("/api/breed/{breed}/images/random", (HttpRequest request, string breed) =>
             Answer(Urls(request, k => Breed(k) == breed), urls => urls[Random.Shared.Next(urls.Count)]));

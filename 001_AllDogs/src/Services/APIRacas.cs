@@ -42,15 +42,8 @@ namespace AllDogs.Services
 
                     JObject jsonObj = JObject.Parse(responsecontent);
 
-                    // The response is taken positionally: the second top-level property, then its
-                    // value token.
-                    IEnumerator<JToken> propriedades = jsonObj.Children().GetEnumerator();
-                    propriedades.MoveNext();
-                    propriedades.MoveNext();
-                    IEnumerator<JToken> valores = propriedades.Current.Children().GetEnumerator();
-                    valores.MoveNext();
-                    valores.MoveNext();
-                    JToken racasToken = valores.Current;
+                    // The breed map is the "message" property, wherever it stands in the response.
+                    JToken racasToken = jsonObj["message"];
                     // Each value is a JSON array of sub-breed names, possibly empty.
                     Dictionary<string, object> dictObj = racasToken.ToObject<Dictionary<string, object>>();
                     // Sorted by key so the list shows breeds alphabetically whatever order the
