@@ -1,7 +1,7 @@
 namespace AllDogs.Interfaces
 {
     /// <summary>
-    /// Platform hook for a long toast; used for the offline warning.
+    /// Platform hook for a long toast; used for the offline warning and a failed breed list load.
     /// </summary>
     public interface IToast
     {

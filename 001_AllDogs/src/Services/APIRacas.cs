@@ -1,3 +1,4 @@
+using AllDogs.Interfaces;
 using AllDogs.Model;
 using AllDogs.ViewModel;
 using Newtonsoft.Json;
@@ -81,7 +82,7 @@ namespace AllDogs.Services
             }
             catch (Exception ex)
             {
-                string s = ex.Message;
+                DependencyService.Get<IToast>().LongAlert(ex.Message);
             }
 
 
