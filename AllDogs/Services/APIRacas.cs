@@ -53,18 +53,18 @@ namespace AllDogs.Services
                     foreach (var kvp in racasOrdenadas)
                     {
 
-                        var KK = kvp.Value as JArray;
+                        var subRacasJson = kvp.Value as JArray;
                         // A breed whose photo request fails gets an empty string as its Foto.
                         string foto = await FotoAleatoriaRacaAsync(kvp.Key);
                         // Breeds with no sub-breeds use the constructor that gives an empty
                         // SubRacas list.
-                        if (KK.HasValues)
+                        if (subRacasJson.HasValues)
                         {
 
                             List<string> subr = new List<string>();
 
 
-                            foreach (var sub in KK)
+                            foreach (var sub in subRacasJson)
                             {
                                 subr.Add(sub.ToString());
                             }
