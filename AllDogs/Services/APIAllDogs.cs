@@ -36,11 +36,11 @@ namespace AllDogs.Services
                 AllDogsAPI result = JsonConvert.DeserializeObject<AllDogsAPI>(responsecontent);
 
 
-                IList<string> raca = result.Message;
+                IList<string> fotos = result.Message;
                 // Example: "hound/afghan(12)"; with no sub-breed the slash still appears, as
                 // "hound/(12)".
-                mvm.Titulo = mvm.Raca + "/" + mvm.SubRaca + "(" + raca.Count.ToString() + ")";
-                foreach (var i in raca)
+                mvm.Titulo = mvm.Raca + "/" + mvm.SubRaca + "(" + fotos.Count.ToString() + ")";
+                foreach (var i in fotos)
                 {
                     mvm.AllDogs.Add(i);
                 }
