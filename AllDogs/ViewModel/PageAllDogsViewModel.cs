@@ -55,7 +55,7 @@ namespace AllDogs.ViewModel
             this.Raca = _raca;
             this.SubRaca = _subraca;
         }
-        public async Task ListaRacasAsync()
+        public async Task ListaAllDogsAsync()
 
         {
             APIAllDogs DogsAPI = new APIAllDogs();

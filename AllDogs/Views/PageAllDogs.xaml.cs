@@ -25,7 +25,7 @@ namespace AllDogs.Views
             vm = this.BindingContext as PageAllDogsViewModel;
             // Each appearance refetches the list, and the fetch clears AllDogs first, so it never
             // duplicates.
-            await vm.ListaRacasAsync();
+            await vm.ListaAllDogsAsync();
             MyBusy.IsRunning = false;
 
         }
