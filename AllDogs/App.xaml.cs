@@ -24,13 +24,12 @@ namespace AllDogs
         }
         protected override void OnStart()
         {
-            // The local v shadows the field; only this.v holds the view model.
-            VerificaRede v = new VerificaRede();
-            if (v.DoIHaveInternet() == false)
+            VerificaRede rede = new VerificaRede();
+            if (rede.DoIHaveInternet() == false)
             {
                 DependencyService.Get<IToast>().LongAlert("No Internet Connection !!!");
             }
-            v = null;
+            rede = null;
             // OnSleep dereferences this field, so it must be set here before the app can sleep.
             this.v = mp.BindingContext as MainPageViewModel;
 
