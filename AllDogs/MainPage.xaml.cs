@@ -47,9 +47,9 @@ namespace AllDogs
                 if (action == "Cancel") return;
                 subraca = action;
             }
-            PageAllDogsViewModel bd = new PageAllDogsViewModel(raca, subraca);
+            PageAllDogsViewModel vm = new PageAllDogsViewModel(raca, subraca);
 
-            var AllDogsPage = new PageAllDogs { BindingContext = bd };
+            var AllDogsPage = new PageAllDogs { BindingContext = vm };
 
             await this.Navigation.PushAsync(AllDogsPage);
         }
