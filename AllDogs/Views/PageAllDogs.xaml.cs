@@ -33,7 +33,7 @@ namespace AllDogs.Views
         protected override void OnDisappearing()
         {
             vm = null;
-            // The ad is shown on every exit from the page.
+            // Every exit asks for the ad; AndroidAd shows it only when ready, every sixth time.
             DependencyService.Get<IShowAd>().ShowAd();
             base.OnDisappearing();
 
